@@ -1,0 +1,7 @@
+/// <summary>
+/// Implementers expose one parameterless hook named Created.
+/// </summary>
+public interface ICreated
+{
+    void Created();
+}
