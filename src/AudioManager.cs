@@ -75,6 +75,11 @@ public class AudioManager : MonoBehaviour {
 			// Mixer values are in dB: 0 is full volume and -80 is effectively silent.
 			audioMixer.SetFloat(levelVolume, -80);
 			audioMixer.SetFloat(levelPitch, 1);
+			// The stored switches apply from the start, so music turned off stays off.
+			DoMusicStateChanged(this, System.EventArgs.Empty);
+			DoFXStateChanged(this, System.EventArgs.Empty);
+			UserPrefs.instance.MusicStateChanged += DoMusicStateChanged;
+			UserPrefs.instance.SoundStateChanged += DoFXStateChanged;
 		}
 	}
 
@@ -188,5 +193,7 @@ public class AudioManager : MonoBehaviour {
 	}
 
 	void OnDestroy() {
+		UserPrefs.instance.MusicStateChanged -= DoMusicStateChanged;
+		UserPrefs.instance.SoundStateChanged -= DoFXStateChanged;
 	}
 }

@@ -30,6 +30,7 @@ public class ImageTutorial : MonoBehaviour
 			if (secondPart.activeSelf) {
 				secondPart.SetActive(false);
 				gameObject.SetActive(false);
+				UserPrefs.instance.SetTutorialFinished(true);
 				// Resumes time only after the second page is dismissed.
 				Time.timeScale = 1;
 			}

@@ -8,6 +8,7 @@ using UnityEngine;
 public class RateGameWatcher : MonoBehaviour
 {
     public GameObject rateGameWindow;
+    public string storeUrl;
 
     private float playedTimeFromPreviousSessions;
     private bool alreadyRated;
@@ -54,5 +55,7 @@ public class RateGameWatcher : MonoBehaviour
     IEnumerator RedirectToStore()
     {
         yield return new WaitForSecondsRealtime( 4 );
+
+        Application.OpenURL( storeUrl );
     }
 }
