@@ -15,10 +15,8 @@ public class TraversingRotation : MonoBehaviour {
 				goingForward = false;
 			}
 		} else {
-			// Mirrors the angle around 360 each frame; the comparison below relies on that same
-			// 360-based form.
-			transform.rotation = Quaternion.Euler(new Vector3(0, 0, 360 - transform.rotation.eulerAngles.z - Time.deltaTime * speed));
-			if ((360 - transform.rotation.eulerAngles.z) < minAngle) {
+			transform.rotation = Quaternion.Euler(new Vector3(0, 0, transform.rotation.eulerAngles.z - Time.deltaTime * speed));
+			if (transform.rotation.eulerAngles.z < minAngle) {
 				goingForward = true;
 			}
 		}
