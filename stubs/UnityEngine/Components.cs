@@ -121,7 +121,6 @@ namespace UnityEngine {
 		public Collider2D collider { get; }
 		public ContactPoint2D[] contacts { get; }
 		public Transform transform => collider.transform;
-		public GameObject gameObject => collider.gameObject;
 
 		public Collision2D(Collider2D collider, Vector2 point) {
 			this.collider = collider;

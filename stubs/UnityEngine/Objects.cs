@@ -53,13 +53,10 @@ namespace UnityEngine {
 
 		public string tag { get; set; } = "Untagged";
 		public Transform transform { get; internal set; }
-		public GameObject gameObject => this;
 		public bool activeSelf => active;
 		public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 		internal bool inScene => !destroyed && !Root.prefab;
 		internal GameObject Root => transform.parent == null ? this : transform.parent.gameObject.Root;
-
-		public GameObject() : this("New Game Object") { }
 
 		public GameObject(string name, params Type[] components) : this(name, true) {
 			bool rect = Array.IndexOf(components, typeof(RectTransform)) >= 0;
