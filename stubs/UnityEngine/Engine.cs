@@ -121,6 +121,9 @@ namespace UnityEngine {
 			SetDisplay(1920, 1080);
 		}
 
+		/// <summary>
+		/// Start once, before the first Update; Update and LateUpdate only after it.
+		/// </summary>
 		static void Each(string message) {
 			foreach (GameObject go in objects.ToArray())
 				foreach (Component c in go.components.ToArray())
@@ -133,6 +136,13 @@ namespace UnityEngine {
 		internal static void Added(Component c) {
 			if (c is MonoBehaviour)
 				Serializer.Init(c, 0);
+			Wake(c);
+		}
+
+		/// <summary>
+		/// Now, or when the scene being built is complete.
+		/// </summary>
+		static void Wake(Component c) {
 			if (waking != null)
 				waking.Add(c);
 			else
@@ -343,10 +353,7 @@ namespace UnityEngine {
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
 			foreach (Component c in created)
-				if (waking != null)
-					waking.Add(c);
-				else
-					Awaken(c);
+				Wake(c);
 			return copy;
 		}
 

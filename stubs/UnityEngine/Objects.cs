@@ -41,7 +41,7 @@ namespace UnityEngine {
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object {
 			Dictionary<Object, Object> map;
 			GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
-			GameObject copy = Engine.Instantiate(source, position, rotation, parent, out map);
+			Engine.Instantiate(source, position, rotation, parent, out map);
 			return (T)map[original];
 		}
 	}
