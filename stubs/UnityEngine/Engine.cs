@@ -341,8 +341,8 @@ namespace UnityEngine {
 		/// Copies the object with its children and its components' fields; references into the
 		/// copied hierarchy, event listeners included, point at the copies.
 		/// </summary>
-		internal static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation, Transform parent, out Dictionary<Object, Object> map) {
-			Dictionary<Object, Object> copies = map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
+		internal static Dictionary<Object, Object> Instantiate(GameObject original, Vector3 position, Quaternion rotation, Transform parent) {
+			Dictionary<Object, Object> copies = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
 			List<Component> created = new List<Component>();
 			GameObject copy = Clone(original, copies, created);
 			Func<Object, Object> redirect = o => copies.TryGetValue(o, out Object c) ? c : o;
@@ -354,7 +354,7 @@ namespace UnityEngine {
 			copy.transform.rotation = rotation;
 			foreach (Component c in created)
 				Wake(c);
-			return copy;
+			return copies;
 		}
 
 		static GameObject Clone(GameObject source, Dictionary<Object, Object> copies, List<Component> created) {

@@ -39,10 +39,8 @@ namespace UnityEngine {
 		}
 
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object {
-			Dictionary<Object, Object> map;
 			GameObject source = original as GameObject ?? ((Component)(Object)original).gameObject;
-			Engine.Instantiate(source, position, rotation, parent, out map);
-			return (T)map[original];
+			return (T)Engine.Instantiate(source, position, rotation, parent)[original];
 		}
 	}
 
