@@ -68,12 +68,14 @@ public class HandleScenes : MonoBehaviour
                 loadingPercentage.text = ( int )( progress * 100 ) + "%";
 
             // Restores the normal time scale at 0.9, when loading is done and only activation
-            // remains.
+            // remains, or after the load when 0.9 was passed between frames.
             if ( loadOperation.progress == 0.9f )
                 Time.timeScale = 1;
 
             yield return null;
         }
+
+        Time.timeScale = 1;
     }
 
     public void LoadSceneNoTransition ( int buildIndex )

@@ -69,5 +69,7 @@ public class HandleScenesWithFinalAnim : HandleScenes
 
             yield return null;
         }
+
+        Time.timeScale = 1;
     }
 }

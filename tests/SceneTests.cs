@@ -49,6 +49,14 @@ public class SceneTests : GameTest {
 		Make<HandleScenesDelegate>().SendMessage("AnimationFinished");
 		Engine.Frames(3);
 		Assert.Equal(4, ActiveScene);
+
+		Engine.QuickLoads = true;
+		Time.timeScale = 0;
+		scenes.LoadSceneWithTransition(2);
+		Make<HandleScenesDelegate>().SendMessage("AnimationFinished");
+		Engine.Frames(3);
+		Assert.Equal(2, ActiveScene);
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
@@ -69,6 +77,11 @@ public class SceneTests : GameTest {
 		Assert.Equal(5, load("SPACE"));
 		Assert.Equal(4, load("WATER"));
 		Assert.Equal(3, load("MOON"));
+
+		Engine.QuickLoads = true;
+		Time.timeScale = 0;
+		Assert.Equal(4, load("WATER"));
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]

@@ -28,6 +28,11 @@ namespace UnityEngine {
 		public static bool QuitRequested;
 
 		/// <summary>
+		/// Set by the host for scenes that load and activate within one frame.
+		/// </summary>
+		public static bool QuickLoads;
+
+		/// <summary>
 		/// Lists a scene of the build; create makes its objects, as the scene file would.
 		/// </summary>
 		public static void AddScene(int buildIndex, string name, Action create) {
@@ -114,6 +119,7 @@ namespace UnityEngine {
 			scenes.Clear();
 			Log.Clear();
 			QuitRequested = false;
+			QuickLoads = false;
 			SceneManager.Reset();
 			Time.Reset();
 			Input.Reset();
@@ -314,7 +320,8 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
-		/// Progress is 0, then exactly 0.9 for one frame; the frame after, the scene loads.
+		/// Progress is 0, then exactly 0.9 for one frame; the frame after, the scene loads. With
+		/// QuickLoads, an allowed load ends in its first frame and 0.9 is never seen.
 		/// </summary>
 		internal static AsyncOperation LoadSceneAsync(int buildIndex) {
 			if (!scenes.ContainsKey(buildIndex)) {
@@ -327,7 +334,7 @@ namespace UnityEngine {
 		}
 
 		static void Advance(AsyncOperation load) {
-			if (load.progress < 0.9f) {
+			if (load.progress < 0.9f && !(QuickLoads && load.allowSceneActivation)) {
 				load.progress = 0.9f;
 			} else if (load.allowSceneActivation) {
 				loads.Remove(load);
