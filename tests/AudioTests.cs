@@ -4,7 +4,7 @@ using Xunit;
 
 public class AudioTests : GameTest {
 	[Fact]
-	public void Job3_Music() {
+	public void Music() {
 		Make<UserPrefs>();
 		AudioManager audio = Audio();
 		Engine.Frame();
@@ -41,7 +41,7 @@ public class AudioTests : GameTest {
 	}
 
 	[Fact]
-	public void Job4_SoundEffects() {
+	public void SoundEffects() {
 		Make<UserPrefs>();
 		AudioManager audio = Audio("Door-opening", "Door-closing", "Button-click", "Roar");
 		AudioSource opening = audio.soundEffects[0].soundEffect;
@@ -71,7 +71,7 @@ public class AudioTests : GameTest {
 	}
 
 	[Fact]
-	public void Job5_MusicAndSoundSwitches() {
+	public void MusicAndSoundSwitches() {
 		UserPrefs prefs = Make<UserPrefs>();
 		prefs.SetMusic(false);
 		Audio();
@@ -108,7 +108,7 @@ public class AudioTests : GameTest {
 	}
 
 	[Fact]
-	public void Job6_RandomAudio() {
+	public void RandomAudio() {
 		UserPrefs prefs = Make<UserPrefs>();
 		AudioSource delayed = Make<RandomSoundDelay>(d => { d.minDelay = 1; d.maxDelay = 2; d.GetComponent<AudioSource>().clip = AudioClip.Create("a", 5000, 1, 1000, false); }).GetComponent<AudioSource>();
 		RandomSoundFromMultiple multiple = Make<RandomSoundFromMultiple>(m => { m.soundEffects = new[] { Source(m), Source(m) }; m.minRandom = m.maxRandom = 1; });

@@ -4,7 +4,7 @@ using Xunit;
 
 public class HelperAndMoverTests : GameTest {
 	[Fact]
-	public void Job18_AnimatorHelpers() {
+	public void AnimatorHelpers() {
 		Animator switching = Make<SwitchingAnimation>(s => {
 			s.animationBool = "Lit"; s.stableValue = true;
 			s.switchDelayMin = 0.05f; s.switchDelayMax = 0.1f; s.stableDelayMin = 0.5f; s.stableDelayMax = 0.6f;
@@ -51,7 +51,7 @@ public class HelperAndMoverTests : GameTest {
 	}
 
 	[Fact]
-	public void Job19_ObjectHelpers() {
+	public void ObjectHelpers() {
 		Animator window = Make<Reset>(null, typeof(WindowOpener)).GetComponent<Animator>();
 		window.SetBool(Animator.StringToHash("Opened"), false);
 		GameObject[] objects = { Inactive("a"), Inactive("b"), Inactive("c") };
@@ -82,7 +82,7 @@ public class HelperAndMoverTests : GameTest {
 	}
 
 	[Fact]
-	public void Job20_Movers() {
+	public void Movers() {
 		Traversing walker = Make<Traversing>(t => { t.minPosition = new Vector2(-1, 0); t.maxPosition = new Vector2(1, 0); t.speed = 2; t.rotateWithDirection = true; });
 		TraversingRotation swing = Make<TraversingRotation>(t => { t.minAngle = 10; t.maxAngle = 80; t.speed = 90; t.transform.rotation = Quaternion.Euler(0, 0, 45); });
 		float x = 0, lo = 0, hi = 0, least = 45, most = 45;

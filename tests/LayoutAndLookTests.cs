@@ -8,7 +8,7 @@ using Xunit;
 
 public class LayoutAndLookTests : GameTest {
 	[Fact]
-	public void Job15_TabletLayout() {
+	public void TabletLayout() {
 		(CinemachineVirtualCamera, RectTransform, Transform) Adjusted(int width, int height) {
 			Engine.SetDisplay(width, height);
 			var cam = Make<AppleiPadCameraAdjust>(a => a.virtualCamera = a.GetComponent<CinemachineVirtualCamera>(),
@@ -39,7 +39,7 @@ public class LayoutAndLookTests : GameTest {
 	}
 
 	[Fact]
-	public void Job16_LayoutHelpers() {
+	public void LayoutHelpers() {
 		Make<UserPrefs>().SetCoins(12345);
 		var corners = Array.ConvertAll(new[] { (0.2f, 0.7f), (0.7f, 0.2f) },
 			r => Make<CornerRectScaler>(c => (c.rangeMin, c.rangeMax) = r, typeof(RectTransform)));
@@ -102,7 +102,7 @@ public class LayoutAndLookTests : GameTest {
 	}
 
 	[Fact]
-	public void Job17_SpriteLooks() {
+	public void SpriteLooks() {
 		Sprite a = new Sprite(), b = new Sprite();
 		var banner = Make<BlinkingBanner>(x => {
 			x.GetComponent<SpriteRenderer>().sprite = a; x.swapSprite = b;

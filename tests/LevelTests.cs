@@ -13,7 +13,7 @@ public class LevelTests : GameTest {
 	}
 
 	[Fact]
-	public void Job14_TutorialAndLevelStart() {
+	public void TutorialAndLevelStart() {
 		UserPrefs prefs = Make<UserPrefs>();
 		AudioSource portal = Audio("Portal").soundEffects[0].soundEffect;
 		Make<HandleScenes>();
@@ -45,7 +45,7 @@ public class LevelTests : GameTest {
 	}
 
 	[Fact]
-	public void Job21_BirdMatchThree() {
+	public void BirdMatchThree() {
 		FailWindow();
 		GameObject prefab = Engine.Prefab("Cizek");
 		prefab.AddComponent<BirdTraversing>();
@@ -80,7 +80,7 @@ public class LevelTests : GameTest {
 	}
 
 	[Fact]
-	public void Job22_FallingPoop() {
+	public void FallingPoop() {
 		UserPrefs prefs = Make<UserPrefs>();
 		prefs.SetLevel(LevelSelect.Levels.WATER);
 		GameObject failWindow = FailWindow();
@@ -146,7 +146,7 @@ public class LevelTests : GameTest {
 	}
 
 	[Fact]
-	public void Job23_Chimney() {
+	public void Chimney() {
 		Make<UserPrefs>();
 		GameObject failWindow = FailWindow();
 		SpawnIncrease spawns = Make<SpawnIncrease>(s => {
@@ -181,7 +181,7 @@ public class LevelTests : GameTest {
 	}
 
 	[Fact]
-	public void Job24_Stars() {
+	public void Stars() {
 		Make<UserPrefs>();
 		GameObject failWindow = FailWindow();
 		GameObject star = Engine.Prefab("Star");

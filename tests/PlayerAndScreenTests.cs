@@ -4,7 +4,7 @@ using Xunit;
 
 public class PlayerAndScreenTests : GameTest {
 	[Fact]
-	public void Job1_PlayerData() {
+	public void PlayerData() {
 		PlayerPrefs.SetFloat("played_time", 120);
 		UserPrefs prefs = Make<UserPrefs>();
 		Assert.Equal(100, prefs.GetCoins());
@@ -40,7 +40,7 @@ public class PlayerAndScreenTests : GameTest {
 	}
 
 	[Fact]
-	public void Job2_ScreenQuality() {
+	public void ScreenQuality() {
 		Engine.SetDisplay(2000, 1000);
 		UserPrefs prefs = Make<UserPrefs>();
 		AdjustScreen screen = Screen(AdjustScreen.AdjustResolution.CutHalf);

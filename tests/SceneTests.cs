@@ -14,7 +14,7 @@ public class SceneTests : GameTest {
 	static int ActiveScene => SceneManager.GetActiveScene().buildIndex;
 
 	[Fact]
-	public void Job7_SceneTransitions() {
+	public void SceneTransitions() {
 		UserPrefs prefs = Make<UserPrefs>();
 		Scenes(0, 2, 4);
 		SceneManager.LoadScene(0);
@@ -60,7 +60,7 @@ public class SceneTests : GameTest {
 	}
 
 	[Fact]
-	public void Job8_LevelSelection() {
+	public void LevelSelection() {
 		UserPrefs prefs = Make<UserPrefs>();
 		Scenes(3, 4, 5, 7);
 		Make<HandleScenesWithFinalAnim>(h => h.finalAnimator = h.gameObject.AddComponent<Animator>());
@@ -85,7 +85,7 @@ public class SceneTests : GameTest {
 	}
 
 	[Fact]
-	public void Job9_ObjectsAcrossScenes() {
+	public void ObjectsAcrossScenes() {
 		Make<UserPrefs>();
 		HandleScenes scenes = Make<HandleScenes>();
 		GameObjectKeeper keeper = null, copy = null;

@@ -6,7 +6,7 @@ using Xunit;
 
 public class WindowTests : GameTest {
 	[Fact]
-	public void Job10_Windows() {
+	public void Windows() {
 		Collider collider = null;
 		GameObject hud = null, first = null, second = null;
 		HandleWindow windows = Make<HandleWindow>(h => {
@@ -60,7 +60,7 @@ public class WindowTests : GameTest {
 	}
 
 	[Fact]
-	public void Job11_Alerts() {
+	public void Alerts() {
 		AlertOpener alert = null, duplicate = null;
 		InfoDisplay info = null;
 		Engine.Build(() => {
@@ -92,7 +92,7 @@ public class WindowTests : GameTest {
 	}
 
 	[Fact]
-	public void Job12_EscapeKey() {
+	public void EscapeKey() {
 		Make<HandleWindow>();
 		GameObject quitWindow = null;
 		QuitGame quit = Make<QuitGame>(q => q.quitGameWindow = quitWindow = Inactive("Quit"));
@@ -111,7 +111,7 @@ public class WindowTests : GameTest {
 	}
 
 	[Fact]
-	public void Job13_RatePrompt() {
+	public void RatePrompt() {
 		UserPrefs prefs = Make<UserPrefs>();
 		prefs.SetPlayedTime(590);
 		WindowOpener window = Make<WindowOpener>();
