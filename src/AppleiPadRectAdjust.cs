@@ -13,7 +13,7 @@ public class AppleiPadRectAdjust : MonoBehaviour
     private void Start ()
     {
         // A width-to-height ratio below 1.4 counts as tablet; for example 2048/1536 is about 1.33.
-        if ( ( float )Screen.width / ( float )Screen.height < 1.4f ) // iPad ratio
+        if ( ( float )Screen.width / Screen.height < 1.4f ) // iPad ratio
         {
             rectTransform.anchorMin = anchorMin;
             rectTransform.anchorMax = anchorMax;
@@ -31,7 +31,7 @@ public class AppleiPadRectAdjust : MonoBehaviour
         if ( ! overrideAnimation )
             return;
 
-        if ( ( float )Screen.width / ( float )Screen.height < 1.4f ) // iPad ratio
+        if ( ( float )Screen.width / Screen.height < 1.4f ) // iPad ratio
         {
             rectTransform.anchorMin = anchorMin;
             rectTransform.anchorMax = anchorMax;

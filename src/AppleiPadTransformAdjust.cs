@@ -8,7 +8,7 @@ public class AppleiPadTransformAdjust : MonoBehaviour
     private void Awake ()
     {
         // Uses the same tablet ratio threshold of 1.4 as the rect adjuster.
-        if ( ( float )Screen.width / ( float )Screen.height < 1.4f ) // iPad ratio
+        if ( ( float )Screen.width / Screen.height < 1.4f ) // iPad ratio
             GetComponent<Transform>().localPosition = transformPosition;
     }
 }

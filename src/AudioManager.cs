@@ -140,11 +140,10 @@ public class AudioManager : MonoBehaviour {
     	float currentTime = 0;
     	float currentVol;
     	audioMixer.GetFloat(exposedParam, out currentVol);
-    	float targetValue = targetVolume;
     	while (currentTime < duration) {
         	// Scaled time, so with timeScale 0 the fade never progresses.
         	currentTime += Time.deltaTime;
-        	float newVol = Mathf.Lerp(currentVol, targetValue, currentTime / duration);
+        	float newVol = Mathf.Lerp(currentVol, targetVolume, currentTime / duration);
         	audioMixer.SetFloat(exposedParam, newVol);
         	yield return null;
     	}

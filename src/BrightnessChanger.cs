@@ -24,7 +24,7 @@ public class BrightnessChanger : MonoBehaviour
             sprites[n].color = new Color32( (byte)Mathf.Clamp(oldColor.r + step, 0, 255),
                 (byte)Mathf.Clamp(oldColor.g + step, 0, 255),
                 (byte)Mathf.Clamp(oldColor.b + step, 0, 255),
-                (byte)oldColor.a );
+                oldColor.a );
         }
     }
 
@@ -38,7 +38,7 @@ public class BrightnessChanger : MonoBehaviour
             sprites[n].color = new Color32( (byte)Mathf.Clamp(oldColor.r - step, 0, 255),
                 (byte)Mathf.Clamp(oldColor.g - step, 0, 255),
                 (byte)Mathf.Clamp(oldColor.b - step, 0, 255),
-                (byte)oldColor.a );
+                oldColor.a );
         }
     }
 }
