@@ -41,7 +41,7 @@ public class HandleWindow : MonoBehaviour
     /// A new scene clears the tracked window, so a window left from the last scene does not block
     /// openings.
     /// </summary>
-    private void SceneLoaded ( Scene arg0, LoadSceneMode arg1 )
+    private void SceneLoaded ( Scene scene, LoadSceneMode loadSceneMode )
     {
         // Reset window open
         openedWindow = null;
