@@ -44,8 +44,8 @@ public class BlinkingImage : MonoBehaviour
             // are still returned from that span.
             blinkTimeout = Random.Range( blinkingDelayMin, blinkingDelayMax );
 
-            // After the first toggle the state is false and shows the swap values; the next toggle
-            // returns to the originals.
+            // After the first toggle the state is true and shows the original values; the next
+            // toggle shows the swap values.
             isStable = !isStable;
 
             if ( switchingSprites )

@@ -54,7 +54,7 @@ public class WindowOpener : MonoBehaviour {
     }
 
     /// <summary>
-    /// Ignores and leaves windowOpened untouched, so it can stack over a checked window.
+    /// Ignores windowOpened and leaves it untouched, so it can stack over a checked window.
     /// </summary>
     public void OpenWindowNoCheck() {
         gameObject.SetActive(true);
